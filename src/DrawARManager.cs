@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class DrawARManager : MonoBehaviour {
+
+	public GameObject planeA;
+	public GameObject planeB;
+	public Area area;
+	public GetScreenTexture getScreenTexrure;
+	public GameObject caihuika;
+    public GameObject qqBL;
+    public GameObject button_BianShen;
+    public GameObject Effect_Flash;
+    void OnEnable(){
+		// OnDisable takes the listener off again, so enabling this repeatedly does not stack
+		// Resume calls.
+		ARManager.instance.button_Close.GetComponent<Button> ().onClick.AddListener (Resume);
+	}
+
+	void OnDisable(){
+        // The Unity null check stops a call on a button that is already destroyed during teardown.
+        if (ARManager.instance.button_Close){
+            ARManager.instance.button_Close.GetComponent<Button>().onClick.RemoveListener (Resume);
+        }
+	}
+
+
+	/// <summary>
+	/// Clears HasRe and nowTime so Area can capture again, and puts back the card, the planes and
+	/// the start material.
+	/// </summary>
+	public void Resume()
+	{
+		area.HasRe = false;
+		area.nowTime = 0;
+		planeA.SetActive(true);
+		planeB.SetActive(true);
+		caihuika.SetActive (true);
+        qqBL.SetActive(false);
+        button_BianShen.SetActive(false);
+        Effect_Flash.SetActive(false);
+        getScreenTexrure.SetMaterialTran ();
+	}
+
+    public void BiaoShen ()
+    {
+        StartCoroutine(IEBianShen());
+    }
+
+    IEnumerator IEBianShen ()
+    {
+        Effect_Flash.SetActive (true);
+        button_BianShen.SetActive(false);
+        // The flash shows for 0.1 seconds before the card is hidden.
+        yield return new WaitForSeconds (0.1f);
+        caihuika.SetActive (false);
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VerifyButtonTextChange : MonoBehaviour
+{
+    public Button button;
+    public Text text;
+    bool clickTime = false;
+    float nowTime = 60.0f;
+
+    public void ClickButton()
+    {
+        clickTime = true;
+        nowTime = 60.0f;
+    }
+
+    void OnEnable()
+    {
+        text.text = "发送验证码";
+        button.interactable = true;
+        clickTime = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (clickTime && VerifySMS.phoneNoRight)
+        {
+            button.interactable = false;
+            nowTime -= Time.deltaTime;
+            text.text = (int)nowTime + string.Empty;
+        }
+        if (nowTime <= 0)
+        {
+            text.text = "发送验证码";
+            button.interactable = true;
+            clickTime = false;
+        }
+    }
+}
