@@ -1,6 +1,5 @@
 using UnityEngine;
 using LeanCloud;
-using LeanCloud.Storage;
 using UnityEngine.UI;
 
 public class Area : MonoBehaviour {
