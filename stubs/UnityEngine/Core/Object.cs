@@ -255,7 +255,7 @@ namespace UnityEngine
                 foreach (DictionaryEntry entry in dictionary) { copy[entry.Key] = CopyValue(entry.Value, map); }
                 return copy;
             }
-            if (value != null && value.GetType().Namespace == "UnityEngine.Events")
+            if (value is UnityEngine.Events.UnityEventBase)
             {
                 return Activator.CreateInstance(value.GetType());
             }
