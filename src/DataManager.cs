@@ -29,10 +29,9 @@ public class DataManager : MonoBehaviour {
 	private int count;
 
 	/// <summary>
-	/// The static dictionary outlives the scene. Add throws on a repeated title, including on a
-	/// second Start.
+	/// Each screen keeps its own dictionary, filled in Start. Add throws on a repeated title.
 	/// </summary>
-	private static Dictionary<string, string> dataDic = new Dictionary<string, string>();
+	private Dictionary<string, string> dataDic = new Dictionary<string, string>();
 	private void Awake()
 	{
 		instance = this;
