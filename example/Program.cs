@@ -7,6 +7,11 @@ public static class Program
 {
     public static void Main()
     {
+        // Web requests go to the web server stand-in on this machine (README: how to start it).
+        if (System.Environment.GetEnvironmentVariable("GAME_WEB_BASE") == null)
+        {
+            System.Environment.SetEnvironmentVariable("GAME_WEB_BASE", "http://127.0.0.1:8089");
+        }
         EngineHost.Reset();
         EngineHost.RegisterScene(HomeScene.Name, HomeScene.Build);
         SceneManager.LoadScene(HomeScene.Name);

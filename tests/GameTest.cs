@@ -9,6 +9,8 @@ public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
+        // Web requests go to this machine: a test that needs answers starts the server stand-in.
+        Environment.SetEnvironmentVariable("GAME_WEB_BASE", "http://127.0.0.1:9");
         EngineHost.Reset();
     }
 
