@@ -46,7 +46,7 @@ public class FT2000Manager : MonoBehaviour {
 			}
 		} else if (tt == Title.engine) {
 			title = "量子喷气发动机";
-			content = "用高能激光对远距离目标进行精确射击或用于防御导弹等的高能激光武器（THEL），具有快速、灵活、精确和抗电磁干扰等优异性能，在光电对抗、防空和战略防御中可发挥独特作用。";
+			content = "通过加速和排出高速流体做功，并使燃料燃烧时产生的气体高速喷射而产生动力，同时又利用量子加力燃烧室，将尾气中的热量转化为激光，从而为时光机提供更高效的动力。";
 			if (!isClick_engine) {
 				go.GetComponent<ActiveGameObject> ().DoActive (true);
 				isClick_engine = !isClick_engine;
@@ -58,7 +58,7 @@ public class FT2000Manager : MonoBehaviour {
 			// For gun and wing the second tap only reverses the animator and audio; the object
 			// activated on the first tap stays active.
 			title = "量子加能激光炮";
-			content = "通过加速和排出高速流体做功，并使燃料燃烧时产生的气体高速喷射而产生动力，同时又利用量子加力燃烧室，将尾气中的热量转化为激光，从而为时光机提供更高效的动力。";
+			content = "用高能激光对远距离目标进行精确射击或用于防御导弹等的高能激光武器（THEL），具有快速、灵活、精确和抗电磁干扰等优异性能，在光电对抗、防空和战略防御中可发挥独特作用。";
 			if (!isClick_gun) {
 				go.GetComponent<ActiveGameObject> ().DoActive (true);
 				go.GetComponent<ActiveGameObject> ().obj.GetComponent<Animator> ().SetBool ("enter", true);

@@ -16,6 +16,12 @@ namespace UnityEngine
 
         public float length { get; private set; }
 
+        // Clips a scene names (host assets): only the length counts.
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip(name, (float)lengthSamples / frequency);
+        }
+
         // The length from a WAV file's header: the data chunk's size over the byte rate.
         internal static AudioClip FromWavFile(string path)
         {
