@@ -93,6 +93,14 @@ public class EventTriggerListener : EventTrigger {
     }
 
     /// <summary>
+    /// A click raises onPointerClick, then onClick.
+    /// </summary>
+    public override void OnPointerClick( PointerEventData eventData ) {
+        if (onPointerClick != null) onPointerClick();
+        if (onClick != null) onClick();
+    }
+
+    /// <summary>
     /// The drag callbacks pass the pointer data through unchanged.
     /// </summary>
     public override void OnInitializePotentialDrag(PointerEventData eventData)

@@ -35,8 +35,8 @@ public class LoadScene : MonoBehaviour
     public void Exit()
     {
        
-        // Exit always goes back to the AR scene by this fixed scene name.
-        cameraFadeToLoadScene.FadeOutDirectToLoadScene("ARScene-Spaces");
+        // Exit always goes back to the AR solar system scene.
+        cameraFadeToLoadScene.FadeOutDirectToLoadScene(SceneName.AR_Spaces);
     }
     
 }
