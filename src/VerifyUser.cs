@@ -78,7 +78,7 @@ public class VerifyUser : MonoBehaviour
                             Messages.ShowMessage(GetAuthName(versionName) + "已授权");
                             Loom.QueueOnMainThread(() =>
                             {
-                                PlayerPrefs.SetString(versionName, "true");
+                                PlayerPrefs.SetString("License-" + versionName, "true");
                             });
                             LoadingPanel.Close();
                         }
@@ -173,7 +173,7 @@ public class VerifyUser : MonoBehaviour
             LoadingPanel.Close();
             Loom.QueueOnMainThread(() =>
             {
-                PlayerPrefs.SetString(versionName, "true");
+                PlayerPrefs.SetString("License-" + versionName, "true");
             });
         });
         Debug.Log("Post PostQRCode finish");
