@@ -116,7 +116,7 @@ public class DinoGameManager : MonoBehaviour
         }
 
         // No blood left always scores 0.
-        if (blood == 0)
+        else if (blood == 0)
         {
             score = 0;
         }
