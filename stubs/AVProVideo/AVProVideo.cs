@@ -1,6 +1,5 @@
 // Stand-in for AVPro Video (RenderHeads.Media.AVProVideo): MediaPlayer, its control and events, and the DisplayUGUI
 // graphic. No decoding: an opened MP4 plays for the duration in its header (mvhd box) against scaled time.
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Events;
@@ -9,7 +8,7 @@ namespace RenderHeads.Media.AVProVideo
 {
     public class MediaPlayerEvent : UnityEvent<MediaPlayer, MediaPlayerEvent.EventType, ErrorCode>
     {
-        public enum EventType { MetaDataReady, ReadyToPlay, Started, FirstFrameReady, FinishedPlaying, Closing, Error }
+        public enum EventType { FinishedPlaying, Error }
     }
 
     public class MediaControl
@@ -20,8 +19,6 @@ namespace RenderHeads.Media.AVProVideo
 
         public bool IsPlaying() { return playing; }
         public bool IsPaused() { return paused; }
-        public float GetDurationMs() { return duration * 1000; }
-        public float GetCurrentTimeMs() { return time * 1000; }
         public void SetLooping(bool loop) { looping = loop; }
 
         public void Play()
@@ -65,13 +62,12 @@ namespace RenderHeads.Media.AVProVideo
 
     public class MediaPlayer : MonoBehaviour
     {
-        public enum FileLocation { AbsolutePathOrURL, RelativeToStreamingAssetsFolder, RelativeToDataFolder, RelativeToPersistentDataFolder }
+        public enum FileLocation { AbsolutePathOrURL, RelativeToStreamingAssetsFolder }
 
         public bool m_Loop;
         readonly MediaControl control = new MediaControl();
         readonly MediaPlayerEvent events = new MediaPlayerEvent();
-        readonly List<MediaPlayerEvent.EventType> queued = new List<MediaPlayerEvent.EventType>();
-        bool started;
+        bool failed;
 
         public MediaControl Control { get { return control; } }
         public MediaPlayerEvent Events { get { return events; } }
@@ -79,20 +75,16 @@ namespace RenderHeads.Media.AVProVideo
         public bool OpenVideoFromFile(FileLocation location, string path, bool autoPlay = true)
         {
             CloseVideo();
-            string file = location == FileLocation.RelativeToStreamingAssetsFolder ? Path.Combine(Application.streamingAssetsPath, path)
-                : location == FileLocation.RelativeToDataFolder ? Path.Combine(Application.dataPath, path)
-                : location == FileLocation.RelativeToPersistentDataFolder ? Path.Combine(Application.persistentDataPath, path) : path;
-            if (!File.Exists(file))
+            string file = location == FileLocation.RelativeToStreamingAssetsFolder ? Path.Combine(Application.streamingAssetsPath, path) : path;
+            failed = !File.Exists(file);
+            if (failed)
             {
-                Debug.Log("[AVProVideo] Error: Loading failed. File not found: " + file);
-                queued.Add(MediaPlayerEvent.EventType.Error);
+                Debug.LogError("[AVProVideo] Loading failed. File not found: " + file);
                 return false;
             }
             using (var reader = new BinaryReader(File.OpenRead(file))) control.duration = FindDuration(reader, reader.BaseStream.Length);
             control.open = true;
             control.looping = m_Loop;
-            started = false;
-            queued.AddRange(new[] { MediaPlayerEvent.EventType.MetaDataReady, MediaPlayerEvent.EventType.ReadyToPlay, MediaPlayerEvent.EventType.FirstFrameReady });
             if (autoPlay) control.Play();
             return true;
         }
@@ -100,24 +92,17 @@ namespace RenderHeads.Media.AVProVideo
         public void Play() { control.Play(); }
         public void Pause() { control.Pause(); }
 
-        public void CloseVideo()
-        {
-            if (!control.open) return;
-            control.CloseVideo();
-            events.Invoke(this, MediaPlayerEvent.EventType.Closing, ErrorCode.None);
-        }
+        public void CloseVideo() { control.CloseVideo(); }
 
+        // Events are raised from the player's Update, as AVPro does: a failed open, then the end of playback.
         void Update()
         {
-            if (control.IsPlaying() && !started)
+            if (failed)
             {
-                started = true;
-                queued.Add(MediaPlayerEvent.EventType.Started);
+                failed = false;
+                events.Invoke(this, MediaPlayerEvent.EventType.Error, ErrorCode.LoadFailed);
             }
-            if (control.Advance(Time.deltaTime)) queued.Add(MediaPlayerEvent.EventType.FinishedPlaying);
-            var now = queued.ToArray();
-            queued.Clear();
-            foreach (var et in now) events.Invoke(this, et, et == MediaPlayerEvent.EventType.Error ? ErrorCode.LoadFailed : ErrorCode.None);
+            if (control.Advance(Time.deltaTime)) events.Invoke(this, MediaPlayerEvent.EventType.FinishedPlaying, ErrorCode.None);
         }
 
         // Walks the MP4 boxes down into moov to its mvhd: version 0 has 32-bit times, version 1 64-bit.
