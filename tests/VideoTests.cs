@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,7 +35,7 @@ public class VideoTests : GameTest
             m.mediaPlayer = Add<MediaPlayer>("Movie", m.transform);
         };
         Scene("Poster", build);
-        var voice = (AudioClip)typeof(AudioClip).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].Invoke(new object[] { "BaoLong", 2f });
+        var voice = AudioClip.Create("BaoLong", 2, 1, 1, false);
         AddAsset("Audios/Assistant/Voices/BaoLong", voice);
         Step();
         MediaPlayer mp = m.mediaPlayer;
