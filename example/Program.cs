@@ -15,7 +15,7 @@ public static class Program
         EngineHost.Reset();
         EngineHost.RegisterScene(HomeScene.Name, HomeScene.Build);
         SceneManager.LoadScene(HomeScene.Name);
-        EngineHost.Run(3f);
+        EngineHost.RunUntil(() => false, 3f);
         Debug.Log("Version text: " + GameObject.Find("VersionText").GetComponent<UnityEngine.UI.Text>().text);
     }
 }
