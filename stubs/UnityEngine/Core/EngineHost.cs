@@ -290,7 +290,7 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
-                if (c is MonoBehaviour mb) { StopCoroutines(mb, null); }
+                if (c is MonoBehaviour mb) { StopCoroutines(mb); }
                 if (c is Behaviour b) { Deactivate(b); }
             }
             foreach (Transform child in go.transform) { DeactivateHierarchy(child.gameObject); }
@@ -381,18 +381,18 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, routine = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+        private static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Coroutines)
             {
-                if (co.owner == owner && (routine == null || co.routine == routine)) { co.stopped = true; }
+                if (co.owner == owner) { co.stopped = true; }
             }
         }
 
@@ -458,16 +458,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
         {
             s_Invokes.Add(new InvokeTimer { owner = owner, method = method, time = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            s_Invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => i.owner == owner && i.method == method);
         }
 
         private static void RunInvokes()

@@ -106,11 +106,6 @@ namespace UnityEngine
             if (obj) { EngineHost.ScheduleDestroy(obj, t); }
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj) { EngineHost.DestroyNow(obj); }
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -134,20 +129,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var found = new List<T>();
-            foreach (GameObject go in EngineHost.SceneObjects())
-            {
-                if (!go.activeInHierarchy) { continue; }
-                foreach (Component c in go.components)
-                {
-                    if (c is T t) { found.Add(t); }
-                }
-            }
-            return found.ToArray();
         }
 
         // Copies a GameObject (or a component's GameObject) with its children and components.
@@ -197,8 +178,6 @@ namespace UnityEngine
                 var rt = go.AddComponent<RectTransform>();
                 rt.sizeDelta = srt.sizeDelta;
                 rt.pivot = srt.pivot;
-                rt.anchorMin = srt.anchorMin;
-                rt.anchorMax = srt.anchorMax;
             }
             map[st] = go.transform;
             go.transform.localPosition = st.localPosition;

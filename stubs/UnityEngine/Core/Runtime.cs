@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
@@ -22,12 +21,11 @@ namespace UnityEngine
             unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            unscaledTime += dt;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0f;
+            deltaTime = unscaledDeltaTime = time = 0f;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
@@ -37,8 +35,6 @@ namespace UnityEngine
     public static class Input
     {
         private static readonly List<Action> s_Pending = new List<Action>();
-        private static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         private static readonly bool[] s_Mouse = new bool[3];
         private static readonly bool[] s_MouseDown = new bool[3];
@@ -56,8 +52,7 @@ namespace UnityEngine
 
         internal static void KeyEvent(KeyCode key, bool down)
         {
-            if (down) { s_Held.Add(key); s_Down.Add(key); }
-            else { s_Held.Remove(key); s_Up.Add(key); }
+            if (!down) { s_Up.Add(key); }
         }
 
         internal static void MouseEvent(Vector2 position, int button, bool down)
@@ -76,7 +71,6 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            s_Down.Clear();
             s_Up.Clear();
             Array.Clear(s_MouseDown, 0, 3);
             Array.Clear(s_MouseUp, 0, 3);
@@ -85,22 +79,11 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_Pending.Clear();
-            s_Held.Clear();
             EndFrame();
             Array.Clear(s_Mouse, 0, 3);
             mouseX = mouseY = 0f;
             mousePosition = Vector3.zero;
             acceleration = Vector3.zero;
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return s_Held.Contains(key);
-        }
-
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return s_Down.Contains(key);
         }
 
         public static bool GetKeyUp(KeyCode key)
@@ -281,11 +264,6 @@ namespace UnityEngine
         public static void LogError(object message)
         {
             EngineHost.WriteLog("Error: " + message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            EngineHost.WriteLog("Warning: " + message);
         }
 
         public static void DrawRay(Vector3 start, Vector3 dir)
