@@ -26,7 +26,7 @@ namespace DG.Tweening
             EngineHost.Resetting += KillAll;
         }
 
-        public static void KillAll()
+        static void KillAll()
         {
             foreach (Tweener t in tweens.ToArray())
                 t.Kill();

@@ -80,11 +80,6 @@ namespace DG.Tweening
             return Fade(target, () => target.color, c => target.color = c, endValue, duration);
         }
 
-        public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
-        {
-            return Fade(target, () => target.color, c => target.color = c, endValue, duration);
-        }
-
         public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
         {
             return DOTween.To(target, () => target.text, s => target.text = s, endValue, duration, (a, b, p) => b.Substring(0, (int)(b.Length * p)));

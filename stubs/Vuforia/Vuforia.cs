@@ -15,7 +15,6 @@ namespace Vuforia
     {
         public enum Status { NO_POSE, LIMITED, DETECTED, TRACKED, EXTENDED_TRACKED, UNKNOWN, UNDEFINED, NOT_FOUND }
 
-        public string TrackableName;
         public Status CurrentStatus { get; private set; }
         readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 

@@ -13,18 +13,13 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
-
-        public Vector2 position, delta, pressPosition;
-        public InputButton button;
+        public Vector2 position, delta;
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public class AxisEventData : BaseEventData
     {
-        public Vector2 moveVector;
-
         public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 

@@ -130,12 +130,12 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour, IDragHandler
     {
-        public RectTransform content, viewport;
+        public RectTransform content;
         public bool horizontal = true, vertical = true, inertia = true;
 
         Rect View
         {
-            get { return (viewport ? viewport : GetComponent<RectTransform>()).rect; }
+            get { return GetComponent<RectTransform>().rect; }
         }
 
         static float Norm(float pos, float range)
