@@ -1,5 +1,6 @@
 using UnityEngine;
 using LeanCloud;
+using LeanCloud.Storage;
 using UnityEngine.UI;
 
 public class Area_Dino : MonoBehaviour {

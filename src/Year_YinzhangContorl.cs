@@ -1,4 +1,5 @@
 using DG.Tweening;
+using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.UI;
 

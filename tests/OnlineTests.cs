@@ -124,9 +124,7 @@ public class OnlineTests : GameTest, IDisposable
         GameObject loading = Object.FindObjectOfType<LoadingPanel>().panel;
         Assert.True(loading.activeSelf);
 
-        Assert.True(EngineHost.RunUntil(() => Message == "二维码无效", 10));
-        EngineHost.Step();
-        Assert.False(loading.activeSelf);
+        Assert.True(EngineHost.RunUntil(() => Message == "二维码无效" && !loading.activeSelf, 10));
         Assert.False(PlayerPrefs.HasKey("License-Dinosaurs"));
         Assert.Empty(Find("Authorization_WiKi", "authorization_Code", "01_unknown-code"));
     }

@@ -62,7 +62,7 @@ namespace RenderHeads.Media.AVProVideo
 
     public class MediaPlayer : MonoBehaviour
     {
-        public enum FileLocation { AbsolutePathOrURL, RelativeToStreamingAssetsFolder }
+        public enum FileLocation { RelativeToStreamingAssetsFolder }
 
         public bool m_Loop;
         readonly MediaControl control = new MediaControl();
@@ -75,7 +75,7 @@ namespace RenderHeads.Media.AVProVideo
         public bool OpenVideoFromFile(FileLocation location, string path, bool autoPlay = true)
         {
             CloseVideo();
-            string file = location == FileLocation.RelativeToStreamingAssetsFolder ? Path.Combine(Application.streamingAssetsPath, path) : path;
+            string file = Path.Combine(Application.streamingAssetsPath, path);
             failed = !File.Exists(file);
             if (failed)
             {

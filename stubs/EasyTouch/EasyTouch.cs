@@ -73,3 +73,5 @@ public static class ETCInput
     // Host: the button reads as down during the next frame.
     public static void PressButton(string buttonName) { pressed.Add(buttonName); }
 }
+
+namespace HedgehogTeam.EasyTouch { }

@@ -114,3 +114,5 @@ namespace LeanCloud
         public string applicationKey;
     }
 }
+
+namespace LeanCloud.Storage { }

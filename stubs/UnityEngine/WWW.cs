@@ -21,7 +21,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var target = new Uri(url);
             var webBase = Environment.GetEnvironmentVariable("GAME_WEB_BASE");
             if (!string.IsNullOrEmpty(webBase))
@@ -49,8 +48,6 @@ namespace UnityEngine
             }
             Task.Run(() => Send(request));
         }
-
-        public string url { get; private set; }
 
         public byte[] bytes { get; private set; }
 

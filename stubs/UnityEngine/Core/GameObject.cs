@@ -64,11 +64,6 @@ namespace UnityEngine
             EngineHost.ActivationChanged(this, was);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         internal void AttachComponent(Component c)
         {
             c.m_GameObject = this;

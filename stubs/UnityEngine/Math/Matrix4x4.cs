@@ -54,19 +54,6 @@ namespace UnityEngine
             };
         }
 
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 r = new Matrix4x4();
-                for (int i = 0; i < 16; i++)
-                {
-                    r[i / 4, i % 4] = this[i % 4, i / 4];
-                }
-                return r;
-            }
-        }
-
         public Matrix4x4 inverse
         {
             get

@@ -72,7 +72,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
 
         public Transform transform
@@ -114,7 +113,7 @@ namespace UnityEngine
                     && Slab(o.z, d.z, min.z, max.z, ref near, ref far) && near >= 0f && near <= maxDistance)
                 {
                     maxDistance = near;
-                    hitInfo = new RaycastHit { point = ray.GetPoint(near), distance = near, collider = c };
+                    hitInfo = new RaycastHit { point = ray.GetPoint(near), collider = c };
                 }
             }
             return hitInfo.collider != null;

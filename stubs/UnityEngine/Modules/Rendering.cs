@@ -226,3 +226,5 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine.Rendering { }
