@@ -166,7 +166,7 @@ public class BaoLongAnimationManager : MonoBehaviour
     {
         // Each press shrinks the model by 0.04, down to 0.2.
         if (scale > 0.2f)
-            scale-=.04f;
+            scale = Mathf.Max(0.2f, scale - .04f);
         else
             scale = (float)0.2;
 
@@ -180,12 +180,12 @@ public class BaoLongAnimationManager : MonoBehaviour
         //返回初始位置
         joysticEnable = false;
         joystic.activated = false;
-        joysticEnable = true;
         Debug.Log(transform.localPosition);
         // Within one unit of the origin on x and z, no walk back is needed, so control returns at
         // once.
         if (transform.localPosition.z < 1 && transform.localPosition.z >  -1 && transform.localPosition.x<1 && transform.localPosition.x > -1)
         {
+            joysticEnable = true;
             joystic.activated = true;
             return;
         }

@@ -60,10 +60,11 @@ public class BaoLongHaiBaoManager : MonoBehaviour
 
     IEnumerator showTip()
     {
-        // The first-use tip appears after 18 s, unless a video was played in an earlier run.
+        // The first-use tip appears after 18 s, unless a video has been played by then.
         yield return new WaitForSeconds(18);
 
-        clickTip.SetActive(true);
+        if (!PlayerPrefs.HasKey("clickTip_DinoHaiBao"))
+            clickTip.SetActive(true);
     }
 
     public void Play(string name)

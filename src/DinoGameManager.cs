@@ -55,7 +55,7 @@ public class DinoGameManager : MonoBehaviour
     {
         if (GameStart)
         {
-            if (dinoState != DinoState.Pause || dinoState != DinoState.Lost || dinoState != DinoState.Win)
+            if (dinoState != DinoState.Pause && dinoState != DinoState.Lost && dinoState != DinoState.Win)
             {
                 Debug.Log("StartGame");
                 _dinoAI.Resume();
@@ -75,7 +75,7 @@ public class DinoGameManager : MonoBehaviour
     {
         if (GameStart)
         {
-            if (dinoState != DinoState.Lost || dinoState != DinoState.Win)
+            if (dinoState != DinoState.Lost && dinoState != DinoState.Win)
                 Button_PauseGame();
         }
 
@@ -210,10 +210,13 @@ public class DinoGameManager : MonoBehaviour
     //暂停游戏---非按钮
     public void PauseGame()
     {
-        if (dinoState!=DinoState.Lost || dinoState!=DinoState.Win)
+        DinoState endState = dinoState;
+        if (dinoState!=DinoState.Lost && dinoState!=DinoState.Win)
         dinoState = DinoState.Pause;
         clock.IsPause = true;
         _dinoAI.Pause();
+        // The dinosaur's pause freezes it; a won or lost game keeps its result.
+        if (endState == DinoState.Lost || endState == DinoState.Win) dinoState = endState;
 
 
     }

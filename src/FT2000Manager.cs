@@ -20,9 +20,11 @@ public class FT2000Manager : MonoBehaviour {
 	bool isClick_wing;
 
 	/// <summary>
-	/// Hides every effect so the model starts clean the next time it is enabled.
+	/// Hides every effect and clears the toggles so the model starts clean the next time it is
+	/// enabled.
 	/// </summary>
 	void OnDisable(){
+		isClick_radar = isClick_engine = isClick_gun = isClick_wing = false;
 		an01.SetActive (false);
 		an02.SetActive (false);
 		scanning.SetActive (false);

@@ -161,7 +161,8 @@ public class Face_HaibaoControl : MonoBehaviour
                 {
                     media.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, path, false);
                     media.Control.Play();
-                    // RemoveAllListeners on FinishedPlaying drops this listener again.
+                    // RemoveAllListeners on FinishedPlaying, or closing the poster, drops this
+                    // listener again.
                     media.Events.AddListener(OnVideoEvent);
                 }
             }
@@ -183,6 +184,7 @@ public class Face_HaibaoControl : MonoBehaviour
     {
         media.Control.Stop();
         media.CloseVideo();
+        media.Events.RemoveListener(OnVideoEvent);
         closeBtn.onClick.RemoveListener(ResetHaibao);
     }
 
@@ -194,7 +196,7 @@ public class Face_HaibaoControl : MonoBehaviour
             isPlay = !isPlay;
             media.CloseVideo();
             movie.DOScale(movie.localScale / 1.4f, 1.5f).SetAutoKill();
-            disPlay.DOColor(colorOpen, 1.5f).SetAutoKill();
+            disPlay.DOColor(colorClose, 1.5f).SetAutoKill();
             playBtn.SetActive(true);
             media.Events.RemoveAllListeners();
         }

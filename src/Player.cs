@@ -79,9 +79,11 @@ public class Player : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Re-shows the icon at the current index without changing blood, so the count is unaffected.
+	/// Gives back one blood and re-shows its icon; at full health nothing changes.
 	/// </summary>
 	public void AddBlood(){
-		bloodUIs [blood].SetActive (true);
+		if (blood < max_blood) {
+			bloodUIs [blood++].SetActive (true);
+		}
 	}
 }

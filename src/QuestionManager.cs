@@ -58,7 +58,7 @@ public class QuestionManager : MonoBehaviour {
 
 	/// <summary>
 	/// Reuses existing child panels and only creates new ones when a level has more questions than
-	/// there are children.
+	/// there are children; panels left over from a longer level are hidden.
 	/// </summary>
 	public void InstantQuestion(int _level){
         scorePanel.gameObject.SetActive(false);
@@ -89,6 +89,9 @@ public class QuestionManager : MonoBehaviour {
 				}
 			}
 		}
+		for (int i = count; i < questionParent.childCount; i++) {
+			questionParent.GetChild (i).gameObject.SetActive (false);
+		}
 	}
 
 	public void Button_Back(){
@@ -101,11 +104,11 @@ public class QuestionManager : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Checks every child panel, including ones left inactive from an earlier level.
+    /// Checks the current level's panels, the first count children.
     /// </summary>
     public void Button_Sumbit()
     {
-        for (int i = 0; i < questionParent.childCount; i++)
+        for (int i = 0; i < count; i++)
         {
             if (questionParent.GetChild(i).GetComponent<QuestionInfo>().Check())
             {

@@ -19,10 +19,12 @@ public class SetTitleContent : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Resetting Choose means the next open uses the delayed typing again.
+	/// Resetting Choose means the next open uses the delayed typing again; forgetting the title
+	/// lets the same part open the panel again.
 	/// </summary>
 	void OnDisable(){
 		Choose = false;
+		nowTT = Title.no;
 		gameObject.SetActive (false);
 		title.text = string.Empty;
 		content.text = string.Empty;

@@ -230,12 +230,16 @@ public class Space_HaibaoManager : MonoBehaviour
 
     IEnumerator playVideo(string path)
     {
+        int picks = centreStar.Count;
         yield return new WaitForSeconds(1f);
+        // A planet picked or a reset during the wait has closed the video, so it stays closed.
+        if (!isDown || centreStar.Count != picks) yield break;
         mediaPlayer.m_Loop = false;
         movie.SetActive(true);
         mediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, path, true);
-        // The listener is added on each play and cleared on finish, so a replay does not stack
+        // The listener is added once per play and cleared on finish, so a replay does not stack
         // handlers.
+        mediaPlayer.Events.RemoveListener(OnVideoEvent);
         mediaPlayer.Events.AddListener(OnVideoEvent);
 
     }

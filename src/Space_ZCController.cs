@@ -199,8 +199,8 @@ public class Space_ZCController : MonoBehaviour {
 
     private void PlayerMove(Vector3 pos,float time)
     {
-       // A new tween is not cancelled by the previous one, so clicking again mid-move lets two
-       // tweens fight over the position.
+       // A move still running is killed first, so the latest click decides where the player ends.
+       player.transform.DOKill();
        player.transform.DOMove(pos, time).SetEase(Ease.Linear);
     }
 

@@ -33,7 +33,7 @@ public class Spaces_TouchRotate2 : MonoBehaviour
         Draged = true;
         axisX = -Input.GetAxis("Mouse X");
         // Only the horizontal axis is read here, so the drag turns the object about world up only.
-        if (axisX < 0.05 && axisY < 0.05)
+        if (Mathf.Abs(axisX) < 0.05 && Mathf.Abs(axisY) < 0.05)
         {
             Draged = false;
         }

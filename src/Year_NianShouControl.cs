@@ -90,9 +90,11 @@ public class Year_NianShouControl : MonoBehaviour
 
     /// <summary>
     /// Any trigger contact halts movement; a "bianpao" tag costs 1 life, anything else costs 2.
+    /// Once life is used up, contacts change nothing.
     /// </summary>
     private void OnTriggerEnter(Collider collider)
     {
+        if (Year_YinzhangContorl.instance.danianshouLife <= 0) return;
         canRun = false;
         agent.speed = 0;
         myAudio.Stop();

@@ -74,7 +74,6 @@ public class Year_XiaonianshouControl : MonoBehaviour
     {
         joysticEnable = false;
         joystic.activated = false;
-        joysticEnable = true;
         Debug.Log(transform.localPosition);
         // Only walks back when beyond 1 unit on x or z in local space; otherwise control is handed
         // back at once.

@@ -250,6 +250,7 @@ public class ArInteractionTests : GameTest
         dino.Return();
         Run(1f);
         Equal(1f, Blend());
+        False(stick.activated);
         Run(1f);
         True(dino.transform.position == Vector3.zero && stick.activated);
         Equal(270f, dino.transform.eulerAngles.y, 1);

@@ -117,8 +117,15 @@ public class ChaseGameTests : GameTest
         EscapeGameScore score = m.panel_Score.GetComponent<EscapeGameScore>();
         Assert.True(m.panel_Score.activeSelf && score.winPanel.activeSelf && m.clock.IsPause);
         Assert.Equal(new[] { score.lightStar, score.lightStar, null }, score.stars.Select(s => s.sprite));
+        m.enabled = false;
+        m.enabled = true;
+        Run(3.1f);
+        Assert.True(m.dinoState == DinoState.Win && !m.panel_Pause.activeSelf);
 
+        m._player.AddBlood();
+        Assert.True(m._player.Blood == 5 && m._player.bloodUI_root.GetChild(4).gameObject.activeSelf);
         m.Button_ReplayGame();
+        m._player.AddBlood();
         Assert.True(m.m_Player.position.z == 0 && m.m_Enemy.position.z == 10 && m._player.Blood == 5 && m._player.bloodUI_root.GetChild(4).gameObject.activeSelf && !m.panel_Score.activeSelf);
         Assert.Equal(new[] { 1, 0, 0, 0 }.Select(d => m.clock.number[d]), m.clock.timeImg.Select(i => i.sprite));
         Run(3.1f);
@@ -230,6 +237,11 @@ public class ChaseGameTests : GameTest
             Step();
         }
         Assert.True(ant.GetBool("die") && y.xuetiao.value == 0 && !y.nianshouUI.activeSelf);
+        stone.SetActive(false);
+        Step();
+        stone.SetActive(true);
+        Step();
+        Assert.Equal(-1, y.danianshouLife);
         Assert.Equal("驯化成功！", GameObject.Find("MessageText").GetComponent<Text>().text);
         Run(4.8f);
         Assert.False(big.transform.GetChild(0).gameObject.activeSelf);
@@ -251,6 +263,8 @@ public class ChaseGameTests : GameTest
         for (int i = 0; i < 5; i++) { small.ChangeAction(); }
         Assert.Equal(new[] { 1, 1 }, new[] { sa.GetInteger("count"), sa.GetInteger("idle") });
         small.Return();
+        Step();
+        Assert.False(joy.activated);
         Run(2.6f);
         Assert.Equal(0f, small.transform.localPosition.magnitude, 3);
         Assert.True(joy.activated && sa.GetFloat("Blend_walk-run") == 0);

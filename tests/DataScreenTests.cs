@@ -104,6 +104,13 @@ public class DataScreenTests : GameTest
         Pick(2, 2);
         Submit();
         Assert.Same(qm.scoreSprite[2], qm.scorePanel.sprite);
+
+        qm.Button_Back();
+        Open(0);
+        Assert.Equal("我们居住的行星叫什么？", Q(3).title.text);
+        qm.Button_Back();
+        Open(1);
+        Assert.False(Q(3).gameObject.activeSelf);
     }
 
     [Fact]

@@ -92,6 +92,8 @@ public class TimeMachineRocketTests : GameTest
 
         tc.gameObject.SetActive(false);
         Assert.Equal("", tc.title.text + tc.content.text);
+        Tap(new Vector3(3, 0, 0));
+        Assert.True(tc.gameObject.activeSelf);
         ft.gameObject.SetActive(false);
         Assert.False(ft.an01.activeSelf || ft.foo.activeSelf);
     }

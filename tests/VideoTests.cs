@@ -226,6 +226,13 @@ public class VideoTests : GameTest
 
         ClickUI(f.closeBtn.gameObject);
         Assert.False(f.gameObject.activeSelf || f.media.Control.IsPlaying());
+        Run(1.6f);
+        f.gameObject.SetActive(true);
+        ClickUI(f.play.gameObject);
+        Run(4.7f);
+        ClickUI(f.play.gameObject);
+        Run(1.6f);
+        Assert.True(f.media.Control.IsPlaying() && f.movie.localScale == Vector3.one * 1.4f);
     }
 
     private static bool[] Windows(Space_ZCController z)

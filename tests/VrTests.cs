@@ -89,6 +89,10 @@ public class VrTests : GameTest
         Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
         EngineHost.Run(2f);
         Assert.Equal(1f, earth.localScale.x, 3);
+        Spaces_StarEvent star = earth.GetComponent<Spaces_StarEvent>();
+        for (int i = 0; i < 3; i++) { star.Enter(); EngineHost.Step(0.03f); star.Exit(); EngineHost.Step(0.03f); }
+        EngineHost.Run(0.2f);
+        Assert.Equal(1f, earth.localScale.x, 3);
         Assert.Equal(0.25f, GameObject.Find("Render").GetComponent<SpriteRenderer>().color.a, 3);
         Assert.Equal(0.3f, orbits.GetChild(0).GetComponent<Renderer>().material.color.a, 3);
 
