@@ -25,8 +25,8 @@ public class AudioManager : MonoBehaviour {
         source.volume = volume;
         source.pitch = pitch;
         source.Play();
-        // The object lives for clip.length seconds, whatever the pitch.
-        GameObject.Destroy(go, clip.length);
+        // The object lives as long as the clip plays at this pitch.
+        GameObject.Destroy(go, clip.length / pitch);
         return source;
     }
 
@@ -50,7 +50,7 @@ public class AudioManager : MonoBehaviour {
         source.volume = volume;
         source.pitch = pitch;
         source.Play();
-        GameObject.Destroy(go,clip.length);
+        GameObject.Destroy(go,clip.length / pitch);
         return source;
     }
 	

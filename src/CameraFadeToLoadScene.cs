@@ -78,6 +78,8 @@ public class CameraFadeToLoadScene : MonoBehaviour
 
     IEnumerator BeginFade(Color startCol, Color endCol, float duration, string sceneName, bool isDirect)
     {
+        // Only the latest request's handler is kept, and it runs once, so a double tap loads once.
+        OnFadeComplete = null;
         if (!isDirect)
         {
             OnFadeComplete += LoadScene;
@@ -99,6 +101,7 @@ public class CameraFadeToLoadScene : MonoBehaviour
         if (OnFadeComplete != null)
         {
             OnFadeComplete(sceneName);
+            OnFadeComplete = null;
         }
     }
 

@@ -10,8 +10,8 @@ public class GyroScreen : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
-        // Tilt accumulates every frame. BG moves 2.8 per unit of tilt and GA only 1.5, which gives
-        // the parallax. BG is clamped to ±80 and GA to ±45.
+        // Tilt, capped at ±0.5, accumulates every frame. BG moves 2.8 per unit of tilt and GA only
+        // 1.5, which gives the parallax. BG is clamped to ±80 and GA to ±45.
         x_BG += getAcceleration(Input.acceleration.x) * 2.8f;
         x_GA += getAcceleration(Input.acceleration.x) * 1.5f;
         if (x_BG < -80f)
@@ -43,6 +43,6 @@ public class GyroScreen : MonoBehaviour
             return 0.5f;
         }
 
-        return acc;
+        return Mathf.Max(acc, -0.5f);
     }
 }

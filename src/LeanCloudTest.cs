@@ -35,6 +35,10 @@ public class LeanCloudtest : MonoBehaviour
                 {
                     msg = "保存成功";
                 }
+                else
+                {
+                    msg = "保存失败";
+                }
             });
         }
 

@@ -29,10 +29,10 @@ public class LoadSceneManager : MonoBehaviour {
     {
    
         async = SceneManager.LoadSceneAsync(name, LoadSceneMode.Single);
-        yield return new WaitForEndOfFrame();
         // Activation is held back so the scene waits for the bar to fill. Meanwhile progress stops
         // at 0.9.
         async.allowSceneActivation = false;
+        yield return new WaitForEndOfFrame();
         yield return async;
     }
    

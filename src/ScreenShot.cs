@@ -88,11 +88,12 @@ public class ScreenShot : MonoBehaviour {
 			File.WriteAllBytes(SDCardImagePath, by);
             Messages.ShowMessage("已保存至:SD卡/法兰克百科");
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
-			
+			Debug.LogError(e.Message);
+			return;
 		}
-		// Runs even when the write failed, passing the last successful path or null.
+		// Runs only when the write succeeded, with the new photo's path.
 		jc.CallStatic ("SavePhoto", SDCardImagePath);
 	}
 

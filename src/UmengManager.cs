@@ -11,12 +11,12 @@ public class UmengManager : MonoBehaviour {
     }
 	
     /// <summary>
-    /// The flag flips on every call, so this assumes calls alternate pause and resume, starting
-    /// with a pause.
+    /// The engine says whether the app is pausing or resuming; a pause is reported as a pause and
+    /// a resume as a resume.
     /// </summary>
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (isPause)
+        if (pauseStatus)
         {
             Umeng.Analytics.onPause();
         }
@@ -24,7 +24,7 @@ public class UmengManager : MonoBehaviour {
         {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
-        isPause = !isPause;
+        isPause = pauseStatus;
     }
 
     void OnApplicationQuit()

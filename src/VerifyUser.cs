@@ -192,7 +192,10 @@ public class VerifyUser : MonoBehaviour
             LoadingPanel.Close();
         });
 
-        PlayerPrefs.SetString("userRegistered", user.phoneNumber);
+        Loom.QueueOnMainThread(() =>
+        {
+            PlayerPrefs.SetString("userRegistered", user.phoneNumber);
+        });
 
         PostPhoneNo();
         Debug.Log("Post PostPhoneNo finish");

@@ -216,9 +216,10 @@ public class OnlineTests : GameTest, IDisposable
         Assert.Equal(("YOUR_UMENG_APP_KEY", "Android Store"), (Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId));
         Assert.Equal(1, Umeng.Analytics.Starts);
         Assert.Equal(1, Umeng.Analytics.Resumes);
+        EngineHost.PauseApplication(false);
         EngineHost.PauseApplication(true);
         EngineHost.PauseApplication(false);
-        Assert.Equal((1, 2), (Umeng.Analytics.Pauses, Umeng.Analytics.Resumes));
+        Assert.Equal((1, 3), (Umeng.Analytics.Pauses, Umeng.Analytics.Resumes));
 
         HomeManager.instance.LoadARScene();
         EngineHost.Run(0.2f);
