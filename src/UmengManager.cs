@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class UmengManager : MonoBehaviour {
 
-    private bool isPause = true;
     // Use this for initialization
     void Start () {
         // Kept across scene loads so pauses and quit are reported for the whole app.
@@ -24,7 +23,6 @@ public class UmengManager : MonoBehaviour {
         {
             Umeng.Analytics.onResume(Umeng.Analytics.AppKey, Umeng.Analytics.ChannelId);
         }
-        isPause = pauseStatus;
     }
 
     void OnApplicationQuit()
