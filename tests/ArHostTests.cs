@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Vuforia;
 using Xunit;
 
-// Jobs 10 (AR card tracking), 11 (AR photo) and 12 (AR screen recording).
+// AR card tracking, the AR photo and AR screen recording.
 public class ArHostTests : GameTest
 {
     private const TrackableBehaviour.Status Found = TrackableBehaviour.Status.TRACKED;

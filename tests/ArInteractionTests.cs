@@ -4,8 +4,8 @@ using Xunit;
 using static UnityEngine.EngineHost;
 using static Xunit.Assert;
 
-// Jobs 4 (page scroller with dots), 13 (colouring cards come alive), 14 (AR dinosaur steered by
-// joystick) and 15 (tap-to-animate models and eggs).
+// The page scroller with dots, colouring cards that come alive, the AR dinosaur steered by the
+// joystick, and tap-to-animate models and eggs.
 public class ArInteractionTests : GameTest
 {
     private static Sprite S() => Sprite.Create(null, default(Rect), default(Vector2));

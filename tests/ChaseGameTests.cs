@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.EngineHost;
 
-// Jobs 17 (dinosaur escape game), 22 (New Year beast game) and 25 (VR meteor shooting).
+// The dinosaur escape game, the New Year beast game and VR meteor shooting.
 public class ChaseGameTests : GameTest
 {
     static BoxCollider Box(GameObject go, bool trigger = false)

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 28 (science quiz), 29 (fact list) and 30 (star info card).
+// The science quiz, the fact list and the star info card.
 public class DataScreenTests : GameTest
 {
     private static Sprite S(int w)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 (home navigation) and 2 (scene buttons locked by licence).
+// Home navigation and the scene buttons locked by licence.
 public class HomeTests : GameTest
 {
     private static void LoadingScene(string name)

@@ -12,8 +12,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 using ZXing;
 
-// Jobs 5 (update check), 6 (QR licence, refused), 7 (SMS registration), 8 (analytics),
-// 31 (voice keyword tables, speech token) and 32 (authorization codes, cloud test screen).
+// The update check, the QR licence (refused), SMS registration, analytics, the voice keyword
+// tables and speech token, and the authorization codes upload and cloud test screen.
 public class OnlineTests : GameTest, IDisposable
 {
     private readonly WebServer.Server server = new WebServer.Server();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 18 (time machine parts explained) and 20 (rocket launch).
+// The time machine's parts explained and the rocket launch.
 public class TimeMachineRocketTests : GameTest
 {
     private static AudioClip Clip()

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 3 (home carousel) and 9 (scene transitions).
+// The home carousel and scene transitions.
 public class TransitionTests : GameTest
 {
     [Fact]

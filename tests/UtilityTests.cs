@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 33: scene utility behaviours (sound, showing and hiding, motion, rendering, lookups, device).
+// Scene utility behaviours: sound, showing and hiding, motion, rendering, lookups, device.
 public class UtilityTests : GameTest
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static UnityEngine.EngineHost;
 
-// Jobs 16, 19, 21 and 26: the poster and cabin videos.
+// The poster and cabin videos.
 public class VideoTests : GameTest
 {
     private static void Tap(Transform t)

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Vectrosity;
 using Xunit;
 
-// Jobs 23 (VR solar system by gaze), 24 (VR planet facts) and 27 (VR dinosaur lab).
+// The VR solar system chosen by gaze, VR planet facts and the VR dinosaur lab.
 public class VrTests : GameTest
 {
     private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
