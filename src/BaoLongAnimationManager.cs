@@ -37,7 +37,7 @@ public class BaoLongAnimationManager : MonoBehaviour
     //每次进入时执行
     public void ZeroTransform()
     {
-        transform.localPosition = new Vector3(0f, (float)0, (float)0);
+        transform.localPosition = new Vector3(0f, 0f, 0f);
         transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 
         scale=  tmpScale;
@@ -154,7 +154,7 @@ public class BaoLongAnimationManager : MonoBehaviour
         if (scale < 99)
             scale += .04f;      
         else
-            scale = (float)100;
+            scale = 100f;
 
         joystic.tmSpeed = scale * 15;
         transform.localScale = new Vector3(scale, scale, scale);
@@ -168,7 +168,7 @@ public class BaoLongAnimationManager : MonoBehaviour
         if (scale > 0.2f)
             scale = Mathf.Max(0.2f, scale - .04f);
         else
-            scale = (float)0.2;
+            scale = 0.2f;
 
         joystic.tmSpeed = scale * 15;
         transform.localScale = new Vector3(scale, scale, scale);
