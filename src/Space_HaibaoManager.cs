@@ -99,7 +99,7 @@ public class Space_HaibaoManager : MonoBehaviour
             {
                 Transform star = hit.collider.transform;
                 //判断点击位置是否可以放大和缩小
-                if ((star.name == "Sun") | (star.name == "Mercury") | (star.name == "Venus") | (star.name == "Earth") | (star.name == "Moon") | (star.name == "Mars") | (star.name == "Jupiter") | (star.name == "Saturn") | (star.name == "Uranus") | (star.name == "Neptune"))
+                if (star.name == "Sun" || star.name == "Mercury" || star.name == "Venus" || star.name == "Earth" || star.name == "Moon" || star.name == "Mars" || star.name == "Jupiter" || star.name == "Saturn" || star.name == "Uranus" || star.name == "Neptune")
                 {
                     Space_HaibaoStarEvent t_Event = star.GetComponent<Space_HaibaoStarEvent>();
                     if (!isDown)

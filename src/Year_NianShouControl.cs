@@ -112,7 +112,7 @@ public class Year_NianShouControl : MonoBehaviour
             AnimatorStateInfo info = ant.GetCurrentAnimatorStateInfo(0);
             // The hit reaction plays only from idle, run or spawn, and canHit limits it to once
             // per run until SetSpeed clears the flag.
-            if ((info.IsName("idle")) | (info.IsName("run")) | (info.IsName("spawn")))
+            if (info.IsName("idle") || info.IsName("run") || info.IsName("spawn"))
             {
                 if (canHit)
                 {

@@ -40,7 +40,7 @@ public class Year_XiaonianshouControl : MonoBehaviour
         {
             // The joystick is switched off during any of the four rest animations so they are not
             // cut short by movement.
-            if ((info.IsName("rest01")) | (info.IsName("rest02")) | (info.IsName("rest03")) | (info.IsName("rest04")))
+            if (info.IsName("rest01") || info.IsName("rest02") || info.IsName("rest03") || info.IsName("rest04"))
             {
                 joystic.activated = false;
             }
@@ -77,7 +77,7 @@ public class Year_XiaonianshouControl : MonoBehaviour
         Debug.Log(transform.localPosition);
         // Only walks back when beyond 1 unit on x or z in local space; otherwise control is handed
         // back at once.
-        if ((transform.localPosition.z >= 1) | (transform.localPosition.z <= -1) | (transform.localPosition.x >= 1) | (transform.localPosition.x <= -1))
+        if (transform.localPosition.z >= 1 || transform.localPosition.z <= -1 || transform.localPosition.x >= 1 || transform.localPosition.x <= -1)
         {
             retruning = true;
             ant.SetFloat("Blend_walk-run", 1);
