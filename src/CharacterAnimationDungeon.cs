@@ -33,9 +33,6 @@ public class CharacterAnimationDungeon : MonoBehaviour {
             // stops.
             sw = true;
 
-            Vector3 forwardTMP = trs.TransformDirection(trs.forward);
-            Vector3 targetTMP = new Vector3(ETCInput.GetAxis("Horizontal"), 0f, ETCInput.GetAxis("Vertical"));
-
             if (trs.eulerAngles.y >= 90)
             {
             }
@@ -87,9 +84,7 @@ public class CharacterAnimationDungeon : MonoBehaviour {
     public void Return()
     {
         anim.CrossFade("Run");
-        Vector3 a = new Vector3(0, 0, 0) - trs.position;
-        Vector3 b = trs.forward;
-        angle = Vector3.Angle(a,b);
+        angle = Vector3.Angle(new Vector3(0, 0, 0) - trs.position, trs.forward);
         ison = true;
     }
 }

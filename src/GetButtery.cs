@@ -57,10 +57,7 @@ public class GetButtery : MonoBehaviour
         // used.
         try
         {
-            string batLevel = File.ReadAllText("/sys/class/power_supply/battery/capacity");
-
-
-            return batLevel;
+            return File.ReadAllText("/sys/class/power_supply/battery/capacity");
         }
         catch (Exception ex)
         {

@@ -37,9 +37,7 @@ public class ReadInfo : MonoBehaviour
         // next line throws.
         TextAsset text = Resources.Load("StarsInfo") as TextAsset;//Load即为加载资源  
 
-        string jsonData = text.text;
-
-        m_StarsList = JsonMapper.ToObject<StarsList>(jsonData);
+        m_StarsList = JsonMapper.ToObject<StarsList>(text.text);
 
     }
     void ShowInfo(StarsList starsList)

@@ -32,9 +32,7 @@ public class ReturnBack : MonoBehaviour {
 	/// Only sets ison; the computed angle is stored but not used by Update.
 	/// </summary>
 	public void Return(){
-		Vector3 rhs = new Vector3 (0, 0, 0) - trs.transform.position;
-		Vector3 lhs = trs.transform.forward;
-		angle = Vector3.Angle (rhs, lhs);
+		angle = Vector3.Angle (new Vector3 (0, 0, 0) - trs.transform.position, trs.transform.forward);
 		ison = true;
 	}
 }

@@ -65,9 +65,7 @@ public class Spaces_StarInfoManager : MonoBehaviour {
 
     public static int GetEnergy()
     {
-        int e = PlayerPrefs.GetInt("Spaces_Energy");
-       
-        return e;
+        return PlayerPrefs.GetInt("Spaces_Energy");
     }
     /// <summary>
     /// Adds i to the stored energy and clamps the result to 0..10, so 9 + 3 stores 10 and 0 - 1
@@ -95,8 +93,7 @@ public class Spaces_StarInfoManager : MonoBehaviour {
     private void GetInfos(string starName)
     {
         TextAsset ta = Resources.Load("Texts/Spaces/StarInfos") as TextAsset;
-        string a = ta.text;
-        JsonData jd= JsonMapper.ToObject(a);
+        JsonData jd= JsonMapper.ToObject(ta.text);
         for (int i = 0; i < jd["stars"].Count;i++)
         {
             string name = (string)jd["stars"][i]["name"];

@@ -57,8 +57,7 @@ public class VerifySMS : MonoBehaviour
         var json = BuildJson(text_phoneNO.text);
         WWW www = new WWW("https://api.leancloud.cn/1.1/requestSmsCode", Encoding.UTF8.GetBytes(json), headers);
         yield return www;
-        var retrunText = www.text;
-        if (ReturnCode(retrunText) == "验证成功")
+        if (ReturnCode(www.text) == "验证成功")
         {
             Messages.ShowMessage("请输入验证码");
         }
@@ -107,8 +106,7 @@ public class VerifySMS : MonoBehaviour
         {
             ["mobilePhoneNumber"] = _phoneNo,
         };
-        var json = jd.ToJson();
-        return json;
+        return jd.ToJson();
     }
 
     string ReturnCode(string json)

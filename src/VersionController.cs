@@ -43,8 +43,7 @@ public class VersionController : MonoBehaviour
         // non-string value, throws inside the coroutine.
         if (www.error == null)
         {
-            var json = www.text;
-            var jsonData = JsonMapper.ToObject(json);
+            var jsonData = JsonMapper.ToObject(www.text);
             var version = (string) jsonData["version"];
             var description = (string) jsonData["description"];
             Debug.Log(version + description);
