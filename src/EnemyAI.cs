@@ -17,7 +17,7 @@ public class EnemyAI : MonoBehaviour {
 
     float agentSpeed;
     float nowTime;
-    bool timer = true;
+    bool hitReady = true;
     /// <summary>
     /// Player and component lookups happen in Awake because OnEnable and Start depend on them.
     /// </summary>
@@ -138,14 +138,14 @@ public class EnemyAI : MonoBehaviour {
 
         nowTime = nowTime + Time.deltaTime;
         // Blood >= 1 stops damage once health is gone.
-        if (timer && nowTime >= 0.4f && player.Blood >= 1)
+        if (hitReady && nowTime >= 0.4f && player.Blood >= 1)
         {
             player.ReduceBlood();
-            timer = false;
+            hitReady = false;
         }
         if (nowTime >= 1.9f)
         {
-            timer = true;
+            hitReady = true;
             nowTime = 0;
         }
 

@@ -67,18 +67,18 @@ public class QuestionManager : MonoBehaviour {
 		for (int i = 0; i < questions.Count; i++) {
 			if (questions [i].level == _level) {
 				count++;
-				GameObject qInfo;
+				GameObject panel;
 				// count is 1-based here, so panel count - 1 is the current question's slot.
 				if (questionParent.childCount < count) {
-					qInfo = Instantiate (Resources.Load ("Prefabs/Question")) as GameObject;
-					qInfo.GetComponent<RectTransform> ().SetParent (questionParent);
-					qInfo.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
+					panel = Instantiate (Resources.Load ("Prefabs/Question")) as GameObject;
+					panel.GetComponent<RectTransform> ().SetParent (questionParent);
+					panel.GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
 				} else {
-					qInfo = questionParent.GetChild (count - 1).gameObject;
-					qInfo.SetActive (true);
+					panel = questionParent.GetChild (count - 1).gameObject;
+					panel.SetActive (true);
 				}
 
-				QuestionInfo qinfo = qInfo.GetComponent<QuestionInfo> ();
+				QuestionInfo qinfo = panel.GetComponent<QuestionInfo> ();
 				qinfo.title.text = questions [i].title;
 				qinfo.rightAnswer = questions [i].answer;
 				// The prefab must have at least as many Option entries as the question has

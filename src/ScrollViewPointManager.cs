@@ -43,12 +43,12 @@ public class ScrollViewPointManager : MonoBehaviour
     public void SetPointColor()
     {
         float postion = grid.parent.localPosition.x;
-        int center = Mathf.Abs((int)postion) / ((int)uiPanel.rect.width - 1);
+        int page = Mathf.Abs((int)postion) / ((int)uiPanel.rect.width - 1);
         for (int i = 0; i < (this.transform.childCount); i++)
         {
             transform.GetChild(i).GetComponent<Image>().sprite = pointBack;
         }
-        if (center < count)
+        if (page < count)
         {
             transform.GetChild(this.center.index).GetComponent<Image>().sprite = point;
         }

@@ -5,12 +5,12 @@ public class VerifyButtonTextChange : MonoBehaviour
 {
     public Button button;
     public Text text;
-    bool clickTime = false;
+    bool counting = false;
     float nowTime = 60.0f;
 
     public void ClickButton()
     {
-        clickTime = true;
+        counting = true;
         nowTime = 60.0f;
     }
 
@@ -18,13 +18,13 @@ public class VerifyButtonTextChange : MonoBehaviour
     {
         text.text = "发送验证码";
         button.interactable = true;
-        clickTime = false;
+        counting = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (clickTime && VerifySMS.phoneNoRight)
+        if (counting && VerifySMS.phoneNoRight)
         {
             button.interactable = false;
             nowTime -= Time.deltaTime;
@@ -34,7 +34,7 @@ public class VerifyButtonTextChange : MonoBehaviour
         {
             text.text = "发送验证码";
             button.interactable = true;
-            clickTime = false;
+            counting = false;
         }
     }
 }
