@@ -7,8 +7,8 @@ public class ActiveGameObject : MonoBehaviour {
     /// <summary>
     /// obj must be assigned; true shows it, false hides it.
     /// </summary>
-    public void DoActive(bool tf)
+    public void DoActive(bool active)
     {
-        obj.SetActive(tf);
+        obj.SetActive(active);
     }
 }

@@ -4,9 +4,9 @@ public class CharacterAnimationDungeon : MonoBehaviour {
 
     Animation anim;
     public ETCJoystick joystic;
-    bool sw = false;
+    bool moving = false;
     public Transform trs;
-    bool ison;
+    bool returning;
     float angle;
     bool rotate = true;
     // Use this for initialization
@@ -29,9 +29,9 @@ public class CharacterAnimationDungeon : MonoBehaviour {
             {
                 anim.CrossFade("Run"); 
             }
-            // sw records that a move clip played, so "idle" is crossfaded only once when input
-            // stops.
-            sw = true;
+            // moving records that a move clip played, so "idle" is crossfaded only once when
+            // input stops.
+            moving = true;
 
             if (trs.eulerAngles.y >= 90)
             {
@@ -51,11 +51,11 @@ public class CharacterAnimationDungeon : MonoBehaviour {
             }
 
         }
-        if (ETCInput.GetAxis("Vertical") == 0 && ETCInput.GetAxis("Horizontal") == 0 && sw == true)
+        if (ETCInput.GetAxis("Vertical") == 0 && ETCInput.GetAxis("Horizontal") == 0 && moving == true)
         {
 
             anim.CrossFade("idle");
-            sw = false;
+            moving = false;
         }
         if (ETCInput.GetButtonDown("Roar"))
         {
@@ -69,10 +69,10 @@ public class CharacterAnimationDungeon : MonoBehaviour {
 
     void Update()
     {
-        if (ison)
+        if (returning)
         {
-            // Once Return runs, ison stays set. The object turns toward the world origin at a rate
-            // of 0.5 × deltaTime and moves forward 60 units per second.
+            // Once Return runs, returning stays set. The object turns toward the world origin at a
+            // rate of 0.5 × deltaTime and moves forward 60 units per second.
             trs.rotation = Quaternion.Slerp(trs.rotation, Quaternion.LookRotation(Vector3.zero-trs.position), 0.5f * Time.deltaTime);
             trs.Translate(Vector3.forward * Time.deltaTime * 60f);
         }
@@ -85,6 +85,6 @@ public class CharacterAnimationDungeon : MonoBehaviour {
     {
         anim.CrossFade("Run");
         angle = Vector3.Angle(new Vector3(0, 0, 0) - trs.position, trs.forward);
-        ison = true;
+        returning = true;
     }
 }

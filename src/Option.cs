@@ -19,8 +19,8 @@ public class Option : MonoBehaviour {
 	/// <summary>
 	/// Only a toggle turning on records its answer; turning off leaves the previous choice.
 	/// </summary>
-	public void ToggleEvent(bool tf){
-		if (tf) {
+	public void ToggleEvent(bool isOn){
+		if (isOn) {
 			info.answer = answerNum;
 		}
 	}

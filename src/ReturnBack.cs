@@ -8,7 +8,7 @@ public class ReturnBack : MonoBehaviour {
 
 	public Transform trs;
 
-	private bool ison;
+	private bool returning;
 	private float angle;
 
 	void Start () {
@@ -16,23 +16,23 @@ public class ReturnBack : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (ison) {
+		if (returning) {
 			// Turns toward the origin at a rate of 2 per second while moving forward 50 units per
 			// second.
 			trs.rotation = Quaternion.Slerp (trs.rotation, Quaternion.LookRotation (Vector3.zero - trs.transform.position), 2f * Time.deltaTime);
 			trs.Translate (Vector3.forward * Time.deltaTime * 50f);
 			if ((trs.transform.position.z <= 0.2 && trs.transform.position.z >= -0.2)
 				|| (trs.transform.position.x <= 0.2 && trs.transform.position.x >= -0.2)) {
-				ison = false;
+				returning = false;
 			}
 		}
 	}
 
 	/// <summary>
-	/// Only sets ison; the computed angle is stored but not used by Update.
+	/// Only sets returning; the computed angle is stored but not used by Update.
 	/// </summary>
 	public void Return(){
 		angle = Vector3.Angle (new Vector3 (0, 0, 0) - trs.transform.position, trs.transform.forward);
-		ison = true;
+		returning = true;
 	}
 }

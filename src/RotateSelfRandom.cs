@@ -2,19 +2,19 @@ using UnityEngine;
 public class RotateSelfRandom : MonoBehaviour {
     public float min=0;
     public float max=180;
-    Vector3 ram;
+    Vector3 rate;
 
     void Start()
     {
         // Each axis gets a fixed random rate between min and max, in degrees per second, applied
         // in world space.
-        ram = new Vector3(Random.Range(min,max),Random.Range(min,max),Random.Range(min,max));
+        rate = new Vector3(Random.Range(min,max),Random.Range(min,max),Random.Range(min,max));
     }
 
     // Update is called once per frame
     void Update()
     {
-        transform.Rotate(ram * Time.deltaTime, Space.World);
+        transform.Rotate(rate * Time.deltaTime, Space.World);
         
     }
 }

@@ -52,12 +52,12 @@ public class Spaces_StarInfoManager : MonoBehaviour {
             GetInfos(starName);
             // Each entry with a star costs one energy; at 0 it stays 0.
             SetEnergy(-1);
-            int e = GetEnergy();
+            int energy = GetEnergy();
             // Hides the first childCount minus energy icons: with 10 icons and 7 energy, icons 0
             // to 2 are hidden.
             for(int i=0;i< eneryParent.childCount;i++)
             {
-                if (i < eneryParent.childCount - e)
+                if (i < eneryParent.childCount - energy)
                     eneryParent.GetChild(i).gameObject.SetActive(false);
             }
         }
@@ -68,22 +68,21 @@ public class Spaces_StarInfoManager : MonoBehaviour {
         return PlayerPrefs.GetInt("Spaces_Energy");
     }
     /// <summary>
-    /// Adds i to the stored energy and clamps the result to 0..10, so 9 + 3 stores 10 and 0 - 1
-    /// stores 0.
+    /// Adds change to the stored energy and clamps the result to 0..10, so 9 + 3 stores 10 and
+    /// 0 - 1 stores 0.
     /// </summary>
-    public static void SetEnergy(int i)
+    public static void SetEnergy(int change)
     {
-        int e = PlayerPrefs.GetInt("Spaces_Energy");
-        int a = e + i;
-        if(a<0)
+        int energy = PlayerPrefs.GetInt("Spaces_Energy") + change;
+        if(energy<0)
         {
-            a = 0;
+            energy = 0;
         }
-        if (a > 10)
+        if (energy > 10)
         {
-            a = 10;
+            energy = 10;
         }
-        PlayerPrefs.SetInt("Spaces_Energy",a);
+        PlayerPrefs.SetInt("Spaces_Energy",energy);
     }
 
     /// <summary>

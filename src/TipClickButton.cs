@@ -18,8 +18,8 @@ public class TipClickButton : MonoBehaviour {
         if(!PlayerPrefs.HasKey(gameObject.name))
         {
 
-            AnimatorStateInfo ad = ant.GetCurrentAnimatorStateInfo(0);
-            if (ARManager.instance.nowTrackingObject && ad.IsName("idle"))
+            AnimatorStateInfo info = ant.GetCurrentAnimatorStateInfo(0);
+            if (ARManager.instance.nowTrackingObject && info.IsName("idle"))
             {
                
                 img.gameObject.SetActive(true);

@@ -47,11 +47,11 @@ public class Year_NianShouControl : MonoBehaviour
             // is how far the creature must turn to face the target.
             Vector3 dir = transform.position - target.transform.position;
             float angle = Vector3.Angle(dir, transform.forward);
-            float aa = 180 - angle;
+            float turnAngle = 180 - angle;
             agent.SetDestination(target.position);
             // Turning by 45 degrees or more slows the agent to 0.2 so it turns roughly in place
             // instead of sweeping wide; otherwise it runs at 1.1.
-            if (aa >= 45)
+            if (turnAngle >= 45)
             {
                 agent.speed = 0.2f;
             }
