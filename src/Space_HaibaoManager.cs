@@ -166,9 +166,7 @@ public class Space_HaibaoManager : MonoBehaviour
         isComplate = false;
         isDown = false;
         ShowUI(false);
-        {
-            centreStar.Clear();
-        }
+        centreStar.Clear();
         movie.SetActive(false);
         mediaPlayer.CloseVideo();
         myAudio.Stop();
