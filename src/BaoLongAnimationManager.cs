@@ -165,10 +165,7 @@ public class BaoLongAnimationManager : MonoBehaviour
     public void Button_SuoXiao()
     {
         // Each press shrinks the model by 0.04, down to 0.2.
-        if (scale > 0.2f)
-            scale = Mathf.Max(0.2f, scale - .04f);
-        else
-            scale = 0.2f;
+        scale = Mathf.Max(0.2f, scale - .04f);
 
         joystic.tmSpeed = scale * 15;
         transform.localScale = new Vector3(scale, scale, scale);
